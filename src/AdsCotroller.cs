@@ -220,6 +220,10 @@ public class AdsCotroller : MonoBehaviour
 
     public void  canvasShowFUllAds()
     {
+        if (interstitial.IsLoaded())
+        {
+            interstitial.Show();
+        }
     }
 
     private void ShowBanner()
