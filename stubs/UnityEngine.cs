@@ -62,7 +62,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal static List<GameObject> all = new List<GameObject>();
+        static List<GameObject> all = new List<GameObject>();
         internal List<Component> components = new List<Component>();
         public string name;
         public string tag;
