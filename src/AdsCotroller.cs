@@ -106,7 +106,7 @@ public class AdsCotroller : MonoBehaviour
     private void HandleEventHandler1(object sender, EventArgs e)
     {
         interstitial.Destroy();
-        interstitial.LoadAd(request);
+        RequestInterstitial();
     }
 
 

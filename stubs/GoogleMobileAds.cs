@@ -54,7 +54,7 @@ namespace GoogleMobileAds.Api
     public class InterstitialAd
     {
         string adUnitId;
-        bool loaded;
+        bool loaded, destroyed;
 
         public event EventHandler OnAdClosed;
 
@@ -65,8 +65,8 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
-            Console.WriteLine(adUnitId + ": interstitial loaded");
+            loaded = !destroyed;
+            Console.WriteLine(adUnitId + ": interstitial " + (loaded ? "loaded" : "destroyed, not loaded"));
         }
 
         public bool IsLoaded()
@@ -84,6 +84,7 @@ namespace GoogleMobileAds.Api
         public void Destroy()
         {
             loaded = false;
+            destroyed = true;
             Console.WriteLine(adUnitId + ": interstitial destroyed");
         }
     }
