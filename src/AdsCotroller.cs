@@ -94,7 +94,7 @@ public class AdsCotroller : MonoBehaviour
 
         interstitial = new InterstitialAd(adUnitId);
 
-        interstitial.OnAdClosed += HandleEventHandler1;
+        interstitial.OnAdClosed += HandleOnAdClosed;
         request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
 
@@ -103,7 +103,7 @@ public class AdsCotroller : MonoBehaviour
         
     }
 
-    private void HandleEventHandler1(object sender, EventArgs e)
+    private void HandleOnAdClosed(object sender, EventArgs e)
     {
         interstitial.Destroy();
         RequestInterstitial();
