@@ -75,13 +75,9 @@ public class AdsCotroller : MonoBehaviour
 
     private void RequestBanner()
     {
-        string adUnitId = AndroidBannerID;
+        bannerView = new BannerView(AndroidBannerID, AdSize.Banner, AdPosition.Top);
 
-
-        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
-
-        AdRequest request = new AdRequest.Builder().Build();
-        bannerView.LoadAd(request);
+        bannerView.LoadAd(new AdRequest.Builder().Build());
 
         ShowAds();
         BannerIsVisibile = true;
@@ -90,9 +86,7 @@ public class AdsCotroller : MonoBehaviour
 
     private void RequestInterstitial()
     {
-        string adUnitId = AndroidInterstitialID;
-
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(AndroidInterstitialID);
 
         interstitial.OnAdClosed += HandleOnAdClosed;
         request = new AdRequest.Builder().Build();
